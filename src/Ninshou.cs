@@ -25,8 +25,8 @@ namespace Hyakunin
         private PictureBox pictureBoxRenraTec;
         private Button buttonClose;
 
-        string mImageCommonFolderHeadString = System.IO.Path.GetFullPath("Image\\Common\\");
-        string mImageNinshouFolderHeadString = System.IO.Path.GetFullPath("Image\\Ninshou\\");
+        string mImageCommonFolderHeadString = System.IO.Path.GetFullPath("Image/Common/");
+        string mImageNinshouFolderHeadString = System.IO.Path.GetFullPath("Image/Ninshou/");
 
         public Ninshou()
         {
