@@ -60,7 +60,7 @@ public class NinshouTests
             for (int i = 0; i < 5; i++)
             {
                 Find<TextBox>(dialog, "textBoxNinshou" + (i + 1)).Text = "ABCDE";
-                Assert.True(dialog.Controls.Find(next[i], true).Single().Focused, next[i]);
+                Assert.True(Find<Control>(dialog, next[i]).Focused, next[i]);
             }
         });
     }
