@@ -39,6 +39,12 @@ namespace Hyakunin
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                pictureBoxRenraTec.BackgroundImage?.Dispose();
+                buttonNinshouExec.BackgroundImage?.Dispose();
+                buttonClose.BackgroundImage?.Dispose();
+            }
             base.Dispose(disposing);
         }
 
